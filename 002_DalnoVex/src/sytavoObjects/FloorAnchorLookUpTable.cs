@@ -70,7 +70,6 @@ namespace DalnoVex.sytavoObjects
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-150 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 150, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-170 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 170, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-220 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 220, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
-            new LiftingAnchor { stype = "KK", Anchor = "20,0 t-400 mm", RemoverLoadLevel = 20, RecessFormerLoadLevel = 20, AnchorLoadLevel = 20, ShaftLength = 400, ShaftDiameter = 38, FootDiameter = 98, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-250 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 250, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-340 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 340, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "10,0 t-680 mm", RemoverLoadLevel = 10, RecessFormerLoadLevel = 10, AnchorLoadLevel = 10, ShaftLength = 680, ShaftDiameter = 28, FootDiameter = 70, RecessLength = 118, Depth = 15 },
@@ -79,6 +78,7 @@ namespace DalnoVex.sytavoObjects
             new LiftingAnchor { stype = "KK", Anchor = "15,0 t-300 mm", RemoverLoadLevel = 15, RecessFormerLoadLevel = 15, AnchorLoadLevel = 15, ShaftLength = 300, ShaftDiameter = 34, FootDiameter = 85, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "15,0 t-400 mm", RemoverLoadLevel = 15, RecessFormerLoadLevel = 15, AnchorLoadLevel = 15, ShaftLength = 400, ShaftDiameter = 34, FootDiameter = 85, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "20,0 t-250 mm", RemoverLoadLevel = 20, RecessFormerLoadLevel = 20, AnchorLoadLevel = 20, ShaftLength = 250, ShaftDiameter = 38, FootDiameter = 98, RecessLength = 160, Depth = 15 },
+            new LiftingAnchor { stype = "KK", Anchor = "20,0 t-400 mm", RemoverLoadLevel = 20, RecessFormerLoadLevel = 20, AnchorLoadLevel = 20, ShaftLength = 400, ShaftDiameter = 38, FootDiameter = 98, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "20,0 t-500 mm", RemoverLoadLevel = 20, RecessFormerLoadLevel = 20, AnchorLoadLevel = 20, ShaftLength = 500, ShaftDiameter = 38, FootDiameter = 98, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "20,0 t-1000 mm", RemoverLoadLevel = 20, RecessFormerLoadLevel = 20, AnchorLoadLevel = 20, ShaftLength = 1000, ShaftDiameter = 38, FootDiameter = 98, RecessLength = 160, Depth = 15 },
             new LiftingAnchor { stype = "KK", Anchor = "32,0 t-250 mm", RemoverLoadLevel = 32, RecessFormerLoadLevel = 32, AnchorLoadLevel = 32, ShaftLength = 250, ShaftDiameter = 50, FootDiameter = 135, RecessLength = 214, Depth = 23 },
@@ -103,8 +103,8 @@ namespace DalnoVex.sytavoObjects
 
             // Groups by AnchorLoadLevel alone, so KK, HL and HLC anchors of the same load share
             // one group. Groups come in order of each load's first appearance in AnchorList, not
-            // sorted by value. For example, 20 appears after 10 because the "20,0 t-400 mm" entry
-            // sits among the 10 t rows, so the 20 group is placed before 15 and 12.5. Each group
+            // sorted by value. For example, the HL 12.5 group comes last, after the KK 32 group,
+            // because no KK row carries 12.5. Each group
             // starts with a header row whose Anchor is null, followed by the anchors in list
             // order. Consumers must expect and skip that null. LoadLevel is formatted with the
             // current culture, so 1.3 may show as "1,3" or "1.3". ToList builds the sequence once
@@ -114,8 +114,8 @@ namespace DalnoVex.sytavoObjects
         }
         /// <summary>
         /// Scans AnchorList in stored order and does not look for the smallest sufficient load.
-        /// With 1.3 the first match is "1,3 t-40 mm". With 12.5 it is "20,0 t-400 mm", because that
-        /// entry comes before every 15 t and HL 12.5 t entry. Only KK entries can be returned for
+        /// With 1.3 the first match is "1,3 t-40 mm". With 12.5 it is "15,0 t-165 mm", because that
+        /// entry comes before the HL 12.5 t entry. Only KK entries can be returned for
         /// loads the KK rows already cover, since HL and HLC rows come last. Comparison is
         /// inclusive, so a required load equal to an anchor's level matches it. Zero or a negative
         /// value returns the first entry.

@@ -22,9 +22,9 @@ namespace DalnoVex.sytavoObjects
             string identifier = $"{productcode}{type}{AnchorLoadLevelString}{ShaftLength}";
 
             Assembly assembly = Assembly.GetExecutingAssembly();
-            // Commas become dots so that a culture-formatted decimal still matches a dotted
-            // resource name.
-            string resourceName = "SelroTiaPortal.TestData." + identifier.Replace(',', '.') + ".obj";
+            // Read from the KKobjects folder, as GetFromFileByName does. Commas become dots so
+            // that a culture-formatted decimal still matches a dotted resource name.
+            string resourceName = "DalnoVex.KKobjects." + identifier.Replace(',', '.') + ".obj";
 
             using (Stream stream = assembly.GetManifestResourceStream(resourceName))
             {
