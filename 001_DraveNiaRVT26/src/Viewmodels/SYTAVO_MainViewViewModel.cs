@@ -435,19 +435,19 @@ namespace DraveNia.RVT26.Viewmodels
         }
 
         /// <summary>
-        /// An empty name gives a fresh default instance, while a missing file throws from
-        /// ReadAllText.
+        /// Reads the file that SaveJson writes. An empty name gives a fresh default instance,
+        /// while a missing file throws from ReadAllText. Collections are replaced, not added to.
         /// </summary>
         public SYTAVO_MainViewViewModel LoadJson(string name)
         {
             var filename = name;
             if (name != "")
             {
-                var jsonPath = Path.Combine("", "attributes", $"{filename}.SelroTia.json");
+                var jsonPath = Path.Combine("", "attributes", $"{filename}.{this.GetType().Namespace}.SelroTia.json");
 
                 var jsonString = File.ReadAllText(jsonPath);
 
-                var requests = JsonConvert.DeserializeObject<SYTAVO_MainViewViewModel>(jsonString);
+                var requests = JsonConvert.DeserializeObject<SYTAVO_MainViewViewModel>(jsonString, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 
                 return requests;
             }
@@ -456,12 +456,13 @@ namespace DraveNia.RVT26.Viewmodels
         }
 
         /// <summary>
-        /// Copies every public writable property from the loaded instance. Because SetProduct is
-        /// not serialized, it comes from the loaded instance's constructor.
+        /// Copies every public writable property that SaveJson saved from the loaded instance;
+        /// [JsonIgnore] properties such as SetProduct stay, and Instance stays on this view model.
         /// </summary>
         public void LoadJsonAndUpdateProperties(string name)
         {
             var loaded = LoadJson(name);
+            Instance = this;
             if (loaded == null)
                 return;
 
@@ -469,7 +470,7 @@ namespace DraveNia.RVT26.Viewmodels
             {
                 // Indexers are skipped because GetValue without index arguments would throw on
                 // them.
-                if (prop.CanWrite && prop.GetIndexParameters().Length == 0)
+                if (prop.CanWrite && prop.GetIndexParameters().Length == 0 && !Attribute.IsDefined(prop, typeof(JsonIgnoreAttribute)))
                 {
                     var value = prop.GetValue(loaded);
                     prop.SetValue(this, value);
