@@ -15,8 +15,7 @@ namespace Autodesk.Revit.Attributes
     [AttributeUsage(AttributeTargets.Class)]
     public class TransactionAttribute : Attribute
     {
-        public TransactionAttribute(TransactionMode mode) { Mode = mode; }
-        public TransactionMode Mode { get; }
+        public TransactionAttribute(TransactionMode mode) { }
     }
 }
 
@@ -359,8 +358,7 @@ namespace Autodesk.Revit.DB
 
     public class FailureDefinitionId
     {
-        public FailureDefinitionId(Guid guid) { Guid = guid; }
-        public Guid Guid { get; }
+        public FailureDefinitionId(Guid guid) { }
     }
 
     public class FailureDefinition
