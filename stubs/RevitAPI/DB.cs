@@ -71,14 +71,12 @@ namespace Autodesk.Revit.DB
         {
             Application = application;
             Title = title;
-            IsFamilyDocument = isFamilyDocument;
             if (isFamilyDocument)
                 FamilyManager = new FamilyManager();
         }
 
         public Application Application { get; }
         public string Title { get; }
-        public bool IsFamilyDocument { get; }
         public FamilyManager FamilyManager { get; }
 
         internal IEnumerable<Element> Elements => _elements;
