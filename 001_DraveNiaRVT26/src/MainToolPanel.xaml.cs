@@ -270,6 +270,7 @@ namespace DraveNia.RVT26
 
         public void Dispose()
         {
+            SYTAVO_MainViewViewModel.SubPropertyChanged -= Viewmodel_SubPropertyChanged;
         }
 
         private void Expander_MouseUp(object sender, MouseButtonEventArgs e)

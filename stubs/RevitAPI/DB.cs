@@ -102,6 +102,8 @@ namespace Autodesk.Revit.DB
 
         public Document EditFamily(Family family) => family.FamilyDocument;
 
+        public bool Close(bool saveModified) => true;
+
         /// <summary>The warnings that stand on the document.</summary>
         public IList<FailureMessageAccessor> GetWarnings() => Warnings.ToList();
     }
@@ -400,6 +402,12 @@ namespace Autodesk.Revit.DB.Events
         internal FailuresProcessingEventArgs(Autodesk.Revit.DB.FailuresAccessor accessor) { _accessor = accessor; }
         public Autodesk.Revit.DB.FailuresAccessor GetFailuresAccessor() => _accessor;
     }
+}
+
+namespace Autodesk.Revit.Exceptions
+{
+    /// <summary>Thrown when the user cancels an interactive step, such as placement.</summary>
+    public class OperationCanceledException : Exception { }
 }
 
 namespace Autodesk.Revit.DB.Visual

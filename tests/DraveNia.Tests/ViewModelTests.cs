@@ -43,6 +43,7 @@ namespace DraveNia.Tests
             Assert.Equal("40 mm", vm.Length);
             Assert.Equal("40 mm", vm["Afmetingen", "Length"]);
             Assert.Null(vm["NoSuchProperty"]);
+            Assert.All(vm.Categories.SelectMany(c => c.Items), i => Assert.NotNull(vm[i.PropertyName]));
         }
 
         [Fact]

@@ -48,8 +48,8 @@ namespace DraveNia.RVT26.ExternalEvents
 
         public void Execute(UIApplication app)
         {
-            // Attached again on every Execute and never removed, so after n runs the handler is
-            // subscribed n times.
+            // Removed first, so the handler stays subscribed once however often Execute runs.
+            app.Application.FailuresProcessing -= FaliureProcessor;
             app.Application.FailuresProcessing += FaliureProcessor;
 
             var uiApp = app;
@@ -196,6 +196,7 @@ namespace DraveNia.RVT26.ExternalEvents
                         family = standardFamilyDoc.LoadFamily(doc);
 
                     }
+                    standardFamilyDoc.Close(false);
                 }
 
                 // The symbol is found by the family's current name before RenameFamily runs, and
@@ -211,8 +212,12 @@ namespace DraveNia.RVT26.ExternalEvents
                 // needs no open transaction and starts its own interactive mode.
                 uidoc.PromptForFamilyInstancePlacement(fs);
             }
-            catch (Exception)
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
             {
+            }
+            catch (Exception ex)
+            {
+                TaskDialog.Show("Error", ex.Message);
             }
 
         }

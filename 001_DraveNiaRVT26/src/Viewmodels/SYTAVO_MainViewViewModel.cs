@@ -307,7 +307,7 @@ namespace DraveNia.RVT26.Viewmodels
             // setter.
             var neww = category.AddNewItem("Typeverbinding", "", "Product Type", options);
 
-            var newww = category.AddNewItem("ProductCode", "", "Product Code", null);
+            var newww = category.AddNewItem("Productcode", "", "Product Code", null);
             var newwww = category3.AddNewItem("Strength", "", "Sterkte", null);
             // Changes in these items are passed on through the static SubPropertyChanged event.
             newww.PropertyChanged += this.Productcode_PropertyChanged;
