@@ -46,13 +46,12 @@ namespace DraveNia.RVT26.ExternalEvents
 
         public static ExternalEvent FamilyPlacerEvent;
 
-        public void Execute(UIApplication app)
+        public void Execute(UIApplication uiApp)
         {
             // Removed first, so the handler stays subscribed once however often Execute runs.
-            app.Application.FailuresProcessing -= FaliureProcessor;
-            app.Application.FailuresProcessing += FaliureProcessor;
+            uiApp.Application.FailuresProcessing -= FailureProcessor;
+            uiApp.Application.FailuresProcessing += FailureProcessor;
 
-            var uiApp = app;
             var uidoc = uiApp.ActiveUIDocument;
             var doc = uidoc.Document;
 
@@ -70,8 +69,8 @@ namespace DraveNia.RVT26.ExternalEvents
 
             IEnumerable<string> styleNames = fecStyle.Cast<GraphicsStyle>().Select(x => x.Name);
 
-            GraphicsStyle thickLines = fecStyle.Cast<GraphicsStyle>().FirstOrDefault(gs => gs.Name.Equals("<Thin Lines>"));
-            ElementId graphicsStyleId = thickLines?.Id;
+            GraphicsStyle thinLines = fecStyle.Cast<GraphicsStyle>().FirstOrDefault(gs => gs.Name.Equals("<Thin Lines>"));
+            ElementId graphicsStyleId = thinLines?.Id;
 
             var result = Result.Failed;
 
@@ -324,7 +323,7 @@ namespace DraveNia.RVT26.ExternalEvents
         }
 
         /// <summary>
-        /// Open a mesh file and create a list of revit geometires
+        /// Open a mesh file and create a list of revit geometries
         /// </summary>
         public List<GeometryObject> CreateGeometryFromObjLines(
             List<string> objLines, Document doc)
@@ -412,27 +411,26 @@ namespace DraveNia.RVT26.ExternalEvents
             builder.Target = target;
             builder.Fallback = fallback;
 
-            List<GeometryObject> GeomObjs;
+            List<GeometryObject> geomObjs;
 
             try
             {
                 builder.Build();
                 var tesResult = builder.GetBuildResult();
-                var points = tesResult.GetGeometricalObjects();
-                GeomObjs = points.ToList();
+                geomObjs = tesResult.GetGeometricalObjects().ToList();
             }
             catch
             {
                 TaskDialog.Show("Error", "TessellatedShapeBuilder failed. Check mesh quality or try a simpler model.");
                 // On a build failure the method returns null, so callers have to check for it.
-                GeomObjs = null;
+                geomObjs = null;
             }
 
-            return GeomObjs;
+            return geomObjs;
         }
 
-        //Tijdens het opzetten van de pkn-bout door DireectShape moet de foutmelding "Overlappende exemplaren" worden verwijderd
-        private void FaliureProcessor(object sender, FailuresProcessingEventArgs e)
+        //Tijdens het opzetten van de pkn-bout door DirectShape moet de foutmelding "Overlappende exemplaren" worden verwijderd
+        private void FailureProcessor(object sender, FailuresProcessingEventArgs e)
         {
             // get failure accessor
             var failuresAccessor = e.GetFailuresAccessor();
@@ -467,7 +465,7 @@ namespace DraveNia.RVT26.ExternalEvents
         }
 
         /// <summary>
-        /// Raise External Evevt
+        /// Raise External Event
         /// </summary>
 
         public static void Raise()
