@@ -14,7 +14,7 @@ using DalnoVex;
 
 namespace DraveNia.RVT26.Viewmodels
 {
-    public class SYTAVO_MainViewViewModel : SelroTiaBranding.Base.BindableBase
+    public class SYTAVO_MainViewViewModel : BindableBase
     {
        
 
@@ -24,7 +24,7 @@ namespace DraveNia.RVT26.Viewmodels
         public static SYTAVO_MainViewViewModel Instance;
 
 
-        #region -- propeties --
+        #region -- properties --
 
         /// <summary>
         /// Looks up a public property by name through reflection. An unknown name returns null on
@@ -79,10 +79,10 @@ namespace DraveNia.RVT26.Viewmodels
 
 
 
-        private ObservableCollection<SelroTiaBranding.Items.PropertyBlueprint.Category> _categories = new ObservableCollection<SelroTiaBranding.Items.PropertyBlueprint.Category>();
+        private ObservableCollection<Category> _categories = new ObservableCollection<Category>();
 
 
-        public ObservableCollection<SelroTiaBranding.Items.PropertyBlueprint.Category> Categories
+        public ObservableCollection<Category> Categories
         {
             get => _categories;
             set
@@ -279,7 +279,7 @@ namespace DraveNia.RVT26.Viewmodels
 
 
 
-            var category = new Category
+            var productCategory = new Category
             {
                 Name = "Productinformatie",
                 Items = new ObservableCollection<Item>()
@@ -287,14 +287,14 @@ namespace DraveNia.RVT26.Viewmodels
             };
 
 
-            var category2 = new Category
+            var dimensionsCategory = new Category
             {
                 Name = "Afmetingen",
                 Items = new ObservableCollection<Item>()
 
             };
 
-            var category3 = new Category
+            var structuralCategory = new Category
             {
                 Name = "Constructief",
                 Items = new ObservableCollection<Item>()
@@ -305,25 +305,25 @@ namespace DraveNia.RVT26.Viewmodels
 
             // Uses the options field, which LoadOptions has already filled through the Options
             // setter.
-            var neww = category.AddNewItem("Typeverbinding", "", "Product Type", options);
+            var typeItem = productCategory.AddNewItem("Typeverbinding", "", "Product Type", options);
 
-            var newww = category.AddNewItem("Productcode", "", "Product Code", null);
-            var newwww = category3.AddNewItem("Strength", "", "Sterkte", null);
+            var productcodeItem = productCategory.AddNewItem("Productcode", "", "Product Code", null);
+            var strengthItem = structuralCategory.AddNewItem("Strength", "", "Sterkte", null);
             // Changes in these items are passed on through the static SubPropertyChanged event.
-            newww.PropertyChanged += this.Productcode_PropertyChanged;
-            neww.PropertyChanged += this.Productcode_PropertyChanged;
-            newwww.PropertyChanged += this.Productcode_PropertyChanged;
-            category2.AddNewItem("Length", "", "Lengte", null);
+            productcodeItem.PropertyChanged += this.Item_PropertyChanged;
+            typeItem.PropertyChanged += this.Item_PropertyChanged;
+            strengthItem.PropertyChanged += this.Item_PropertyChanged;
+            dimensionsCategory.AddNewItem("Length", "", "Lengte", null);
 
 
 
-            categoryList.Add(category);
-            categoryList.Add(category2);
-            categoryList.Add(category3);
+            categoryList.Add(productCategory);
+            categoryList.Add(dimensionsCategory);
+            categoryList.Add(structuralCategory);
             Categories = new ObservableCollection<Category>(categoryList);
         }
 
-        private void Productcode_PropertyChanged(object? sender, PropertyChangedEventArgs e)
+        private void Item_PropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
             this.OnChildSubPropertyChanged(sender, e);
         }
@@ -345,9 +345,9 @@ namespace DraveNia.RVT26.Viewmodels
                 }
             }
 
-            var objectt = obj.ToString();
+            var product = obj.ToString();
 
-            if(objectt == "HL")
+            if(product == "HL")
             {
                 Options = new ObservableCollection<string>(HLoptions);
             }
@@ -440,16 +440,13 @@ namespace DraveNia.RVT26.Viewmodels
         /// </summary>
         public SYTAVO_MainViewViewModel LoadJson(string name)
         {
-            var filename = name;
             if (name != "")
             {
-                var jsonPath = Path.Combine("", "attributes", $"{filename}.{this.GetType().Namespace}.SelroTia.json");
+                var jsonPath = Path.Combine("", "attributes", $"{name}.{this.GetType().Namespace}.SelroTia.json");
 
                 var jsonString = File.ReadAllText(jsonPath);
 
-                var requests = JsonConvert.DeserializeObject<SYTAVO_MainViewViewModel>(jsonString, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
-
-                return requests;
+                return JsonConvert.DeserializeObject<SYTAVO_MainViewViewModel>(jsonString, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
             }
 
             return new SYTAVO_MainViewViewModel();
