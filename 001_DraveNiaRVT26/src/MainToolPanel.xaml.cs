@@ -33,7 +33,7 @@ namespace DraveNia.RVT26
         /// Static, so the count is shared by every panel; once it passes 4, later calls return at
         /// once, which allows at most five checks per session.
         /// </summary>
-        private static int numberofchecks;
+        private static int numberOfChecks;
         private SYTAVO_MainViewViewModel viewmodel { get; set; } = null;
         public MainToolPanel()
         {
@@ -55,18 +55,18 @@ namespace DraveNia.RVT26
         {
             try
             {
-                if (numberofchecks > 4)
+                if (numberOfChecks > 4)
                     return;
-                (string version, string info) = await DalnoVex.ApiConnectors.UpdateChecker.GetLatestUpdateAsync("https://updates.example/addon/update.txt") ;
+                (string version, string info) = await UpdateChecker.GetLatestUpdateAsync("https://updates.example/addon/update.txt") ;
                 System.Console.WriteLine($"Latest Version: {version}\nInfo: {info}");
 
       
                 var assembly = typeof(MainToolPanel).Assembly;
-                var versionS = assembly.GetName().Version;
+                var assemblyVersion = assembly.GetName().Version;
 
 
                 
-                var currentversion = $"{versionS.Major}.{versionS.Minor}";
+                var currentVersion = $"{assemblyVersion.Major}.{assemblyVersion.Minor}";
 
 
                 // The continuation after the await may run off the UI thread, so visibility
@@ -76,7 +76,7 @@ namespace DraveNia.RVT26
                     // The local "Major.Minor" is compared with the server value lowercased and
                     // stripped of a leading 'v'. For example, "V1.3" becomes "1.3". Any
                     // difference, older or newer, shows the banner.
-                    if (currentversion != version.ToLower().TrimStart('v'))
+                    if (currentVersion != version.ToLower().TrimStart('v'))
                     {
                         UpdatesAvailable.Visibility = Visibility.Visible;
                     }
@@ -91,7 +91,7 @@ namespace DraveNia.RVT26
             {
             }
             // This runs after the catch, so failed checks count toward the limit too.
-            numberofchecks += 1;
+            numberOfChecks += 1;
         }
 
         private void SetVersion()
@@ -163,15 +163,15 @@ namespace DraveNia.RVT26
             if (match.Success)
             {
                 // Parse the parameters from the input string
-                string controlNumber = match.Groups[2].Value;
+                string productcode = match.Groups[2].Value;
                 string subtype = match.Groups[2].Value;
-                double value = double.Parse(match.Groups[3].Value);
+                double strength = double.Parse(match.Groups[3].Value);
                 int hoogte = int.Parse(match.Groups[4].Value);
 
 
                 viewmodel.Length = $"{hoogte} mm";
-                viewmodel.Productcode = controlNumber;
-                viewmodel.Strength = $"{value} kN";
+                viewmodel.Productcode = productcode;
+                viewmodel.Strength = $"{strength} kN";
             }
         }
         public class PropertyItem
