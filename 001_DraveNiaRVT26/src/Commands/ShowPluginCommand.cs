@@ -29,11 +29,11 @@ namespace DraveNia.RVT26.Commands
                 RenderOptions.ProcessRenderMode = System.Windows.Interop.RenderMode.SoftwareOnly;
                 Document doc = externalCommandData.Application.ActiveUIDocument.Document;
 
-                Autodesk.Revit.UI.DockablePaneId dockablePaneId = new DockablePaneId(Guid.Parse(BaseData.DOCKABLE_PANE_ID));
+                DockablePaneId dockablePaneId = new DockablePaneId(Guid.Parse(BaseData.DOCKABLE_PANE_ID));
                 DockablePane dockablePane = externalCommandData.Application.GetDockablePane(dockablePaneId);
                 // Pane visibility is toggled through a DockablePane built from the same id; the
                 // instance returned by GetDockablePane is unused.
-                DockablePane dockablePane1 = new DockablePane(dockablePaneId);
+                DockablePane toggledPane = new DockablePane(dockablePaneId);
 
                 // Needs an open document: ActiveUIDocument is null when none is open, and the
                 // command then returns Failed.
@@ -42,11 +42,11 @@ namespace DraveNia.RVT26.Commands
 
                     _transaction.Start("showPane");
 
-                    if (dockablePane1.IsShown())
-                        dockablePane1.Hide();
+                    if (toggledPane.IsShown())
+                        toggledPane.Hide();
                     else
                     {
-                        dockablePane1.Show();
+                        toggledPane.Show();
                         // Starts the update check without awaiting it, and only when the pane is
                         // being shown.
                         MainToolPanel.Instance.CheckUpdatesAsync();

@@ -135,7 +135,7 @@ namespace DraveNia.RVT26.Plugin
         {
             try
             {
-                ((IDisposable)_mainToolPanel).Dispose();
+                _mainToolPanel.Dispose();
             }
             catch { }
 
