@@ -41,7 +41,7 @@ namespace DalnoVex.sytavoObjects
                 {
                     // Load times ten, padded to three digits: 1.3 gives "013", 12.5 gives "125",
                     // 32 gives "320".
-                    string beam = (this.AnchorLoadLevel * 10).ToString("000");
+                    string loadCode = (this.AnchorLoadLevel * 10).ToString("000");
                     // Shaft lengths of 1000 or more print four digits, so the article number grows
                     // one character longer.
                     string shaft = ShaftLength.ToString("000");
@@ -53,7 +53,7 @@ namespace DalnoVex.sytavoObjects
                     barcode = string.Format("{0}{1}{2}{3}",
                         cijfer_eerste_4,
                         this.stype,
-                        beam,
+                        loadCode,
                         shaft);
                 }
                 catch { }

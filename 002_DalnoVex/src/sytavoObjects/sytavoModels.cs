@@ -74,19 +74,19 @@ namespace DalnoVex.sytavoObjects
         public static List<string> GetFromFileLinesByName(string name)
         {
             Assembly assembly = typeof(sytavoModels).Assembly;
-            string st = "KKobjects"; 
+            string folder = "KKobjects"; 
             // The first four characters choose the resource folder, so a name shorter than four
             // characters throws; unknown prefixes keep KKobjects.
             switch(name.Substring(0,4))
             {
                 case "5110":
-                     st = "KKobjects";
+                     folder = "KKobjects";
                     break;
                 case "5160":
-                     st = "HLobjects";
+                     folder = "HLobjects";
                     break;
             }
-            string resourceName = $"DalnoVex.{st}." + name.Replace(',', '.') + ".obj";
+            string resourceName = $"DalnoVex.{folder}." + name.Replace(',', '.') + ".obj";
             
             using (Stream stream = assembly.GetManifestResourceStream(resourceName))
             {
